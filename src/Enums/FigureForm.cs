@@ -1,0 +1,68 @@
+using UnityEngine;
+
+namespace Enums{
+	/// <summary>
+	/// NONE is 0, the default for an unset field. The other shapes are numbered in declaration
+	/// order, so inserting one shifts every later value.
+	/// </summary>
+	public enum FigureForm {
+
+		NONE,
+		CUBE_2x2,
+		CUBE_3x3,
+		LINE_2_VERTICAL,
+		LINE_3_VERTICAL,
+		LINE_4_VERTICAL,
+		LINE_5_VERTICAL,
+		LINE_2_HORISONTAL,
+		LINE_3_HORISONTAL,
+		LINE_4_HORISONTAL,
+		LINE_5_HORISONTAL,
+		ANGLE_3_LEFT,
+		ANGLE_3_TOP,
+		ANGLE_3_RIGHT,
+		ANGLE_3_BOTTOM,
+		ANGLE_4_LEFT,
+		ANGLE_4_TOP,
+		ANGLE_4_RIGHT,
+		ANGLE_4_BOTTOM,
+		DOT,
+		T_LEFT,
+		T_TOP,
+		T_RIGHT,
+		T_BOTTOM,
+		X,
+		P_LEFT,
+		P_TOP,
+		P_RIGHT,
+		P_BOTTOM,
+		ANGLE_5_LEFT,
+		ANGLE_5_TOP,
+		ANGLE_5_RIGHT,
+		ANGLE_5_BOTTOM,
+		Z_LEFT,
+		Z_TOP,
+		ZIG_TOP,
+		ZIG_RIGHT,
+		ZIG_BOTTOM,
+		ZIG_LEFT,
+		Z2_LEFT,
+		Z2_TOP,
+		H_LEFT,
+		H_TOP,
+		FINGER_1_TOP,
+		FINGER_1_RIGHT,
+		FINGER_1_BOTTOM,
+		FINGER_1_LEFT,
+		FINGER_2_TOP,
+		FINGER_2_RIGHT,
+		FINGER_2_BOTTOM,
+		FINGER_2_LEFT,
+		FINGER_3_TOP,
+		FINGER_3_RIGHT,
+		FINGER_3_BOTTOM,
+		FINGER_3_LEFT,
+		CUBE_7x7_LEFT,
+		CUBE_7x7_RIGHT
+	}
+}
