@@ -69,9 +69,9 @@ public class Core : MonoBehaviour
 	void Start ()
 	{
         StaticUserData.LoadData();
-        if (StaticUserData.SkinBackground != Enums.SkinBackground.DEFAULT)
+        if (StaticUserData.SkinBackground != Enums.SkinGraphics.SKIN_0)
             background.SetBackground(StaticUserData.SkinBackground);
-        if (StaticUserData.SkinThemes != Enums.SkinTheme.DEFAULT)
+        if (StaticUserData.SkinThemes != Enums.SkinGraphics.SKIN_0)
             background.SetTheme(StaticUserData.SkinThemes);
 
 
@@ -91,7 +91,7 @@ public class Core : MonoBehaviour
             }
             switch (UICore.currentOpenPanel)
             {
-                case Enums.PanelType.MAIN:
+                case Enums.PanelType.MainMenu:
                     UICore.myAddres.WindowOpen("QuitGame", 1);
                     break;
                 case Enums.PanelType.SinglePlayer:
