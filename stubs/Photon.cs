@@ -44,7 +44,7 @@ public class PhotonPlayer
                 PhotonNetwork.Record("prop " + p.Key + " " + p.Value);
         }
         PhotonPlayer changed = this;
-        Engine.Post(() => Engine.Broadcast("OnPhotonPlayerPropertiesChanged", (object)new object[] { changed, propertiesToSet }));
+        Engine.Post(() => Engine.Broadcast("OnPhotonPlayerPropertiesChanged", new object[] { changed, propertiesToSet }));
     }
 
     /// <summary>The player with the next higher ID in the room, else the lowest one.</summary>
@@ -141,9 +141,9 @@ public static class PhotonNetwork
             sent.Add(message);
     }
 
-    private static void Callback(string name, params object[] args)
+    private static void Callback(string name, object value = null)
     {
-        Engine.Post(() => Engine.Broadcast(name, args));
+        Engine.Post(() => Engine.Broadcast(name, value));
     }
 
     /// <summary>Host: back to a new, unconnected client.</summary>
@@ -180,7 +180,7 @@ public static class PhotonNetwork
             Callback("OnJoinedRoom");
         }
         else
-            Callback("OnPhotonRandomJoinFailed", (object)new object[] { (short)32760, "No match found" });
+            Callback("OnPhotonRandomJoinFailed", new object[] { (short)32760, "No match found" });
         return true;
     }
 

@@ -87,17 +87,13 @@ namespace UnityEngine
             posted.Add(action);
         }
 
-        /// <summary>Calls the named method on every active script that has it.</summary>
-        public static void Broadcast(string methodName, params object[] args)
+        /// <summary>Calls the named method, with the argument when one is given, on every active
+        /// script that has it.</summary>
+        public static void Broadcast(string methodName, object value = null)
         {
             foreach (MonoBehaviour b in behaviours.ToArray())
-            {
-                if (!b.enabledState)
-                    continue;
-                MethodInfo method = FindMethod(b.GetType(), methodName, args.Length);
-                if (method != null)
-                    method.Invoke(b, args);
-            }
+                if (b.enabledState && FindMethod(b.GetType(), methodName, value == null ? 0 : 1) != null)
+                    Call(b, methodName, value);
         }
 
         /// <summary>One frame: queued calls, mouse down, Start, Update, coroutines, Invoke, Destroy.</summary>
@@ -283,7 +279,15 @@ namespace UnityEngine
             }
             if (method == null)
                 return false;
-            lastResult = method.Invoke(b, withValue ? new[] { value } : null);
+            try
+            {
+                lastResult = method.Invoke(b, withValue ? new[] { value } : null);
+            }
+            catch (TargetInvocationException e)
+            {
+                // As the engine does: the script's exception is logged and the frame goes on.
+                Debug.LogError(e.InnerException);
+            }
             return true;
         }
 

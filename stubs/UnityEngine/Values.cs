@@ -150,6 +150,7 @@ namespace UnityEngine
     {
         public List<Keyframe> keys = new List<Keyframe>();
 
+        public AnimationCurve() { }
         public AnimationCurve(params Keyframe[] keys) { this.keys.AddRange(keys); }
 
         public float Evaluate(float time)
