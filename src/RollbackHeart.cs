@@ -110,7 +110,10 @@ public class RollbackHeart
 	public int GetRemainSeconds()
 	{
 		//все время, которое с последней игры наилось на сколько секунд нужно уменьшить
-		secondsUntilNextRestored -= HowMuchSecondsPassed(startTime);
+		// Each second is counted once: the start point moves on by the seconds taken off.
+		int secondsPassed = HowMuchSecondsPassed(startTime);
+		secondsUntilNextRestored -= secondsPassed;
+		startTime = startTime.AddSeconds(secondsPassed);
 
 		if(secondsUntilNextRestored <= 0)
 		{
