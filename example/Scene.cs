@@ -136,21 +136,23 @@ public static class Scene
         Add<SoundController>(sound, "listSound", sounds, "audioSource", sound.GetComponent<AudioSource>());
 
         Add<ShopInformation>(new GameObject("ShopInformation"),
-            "listHeart", Shop("hearts_unlimited", 10, 1),
-            "listCrystal", Shop("crystals_100", 3, 2),
-            "listRotate", Shop("rotations_20", 2, 3),
+            "listHeart", Shop(10, 1, "hearts_unlimited"),
+            "listCrystal", Shop(3, 2, "crystals_100", "crystals_300", "crystals_1000"),
+            "listRotate", Shop(2, 3, "rotations_20"),
             "listTheme", Store(10), "listBackground", Store(10), "listChips", Store(9));
     }
 
-    /// <summary>One product free (for an ad), one for crystals, one for money.</summary>
-    static List<ShopProduct> Shop(string idMoney, int costInCrystal, int howMany)
+    /// <summary>One product free (for an ad), one for crystals, then those for money.</summary>
+    static List<ShopProduct> Shop(int costInCrystal, int howMany, params string[] idMoney)
     {
-        return new List<ShopProduct>
+        List<ShopProduct> list = new List<ShopProduct>
         {
             new ShopProduct { idPurchase = "free", howMany = 1 },
-            new ShopProduct { idPurchase = string.Empty, costInCrystal = costInCrystal, howMany = howMany },
-            new ShopProduct { idPurchase = idMoney, howMany = 100 }
+            new ShopProduct { idPurchase = string.Empty, costInCrystal = costInCrystal, howMany = howMany }
         };
+        foreach (string id in idMoney)
+            list.Add(new ShopProduct { idPurchase = id, howMany = int.TryParse(id.Substring(id.IndexOf('_') + 1), out int n) ? n : 1 });
+        return list;
     }
 
     /// <summary>List index = skin id: the first owned, the next two free, the others for as many
@@ -343,10 +345,10 @@ public static class Scene
     static string Describe(ShopProduct product, string what)
     {
         if (product.IsFree)
-            return string.Format("{0} {1}: watch an ad", product.howMany, what);
+            return string.Format("{0} +{1}: watch an ad", what, product.howMany);
         if (product.idPurchase != string.Empty)
             return string.Format("{0}: buy in the store", product.idPurchase);
-        return string.Format("{0} {1}: {2} crystals", product.howMany, what, product.costInCrystal);
+        return string.Format("{0} +{1}: {2} crystals", what, product.howMany, product.costInCrystal);
     }
 
     /// <summary>Tabs 0 hearts, 1 crystals, 2 rotations, each listing its products.</summary>
@@ -363,8 +365,11 @@ public static class Scene
             GameObject panel = Inactive(UI(tabs[tab], go.transform));
             counts.Add(Label("Count", panel.transform));
             for (int i = 0; i < products[tab].Count; i++)
-                Label("Product" + i, panel.transform, Describe(products[tab][i], tabs[tab].ToLower()));
-            firstBuy.Add(Label("FirstBuy", panel.transform, "twice as much on the first buy").gameObject);
+            {
+                GameObject product = Label("Product" + i, panel.transform, Describe(products[tab][i], tabs[tab].ToLower())).gameObject;
+                if (tab == 1 && i > 1)
+                    firstBuy.Add(Label("FirstBuy", product.transform, "twice as many on the first buy").gameObject);
+            }
             panels.Add(panel);
         }
         GameObject unlimited = Inactive(Label("Unlimited", panels[0].transform, "unlimited").gameObject);
