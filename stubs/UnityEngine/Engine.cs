@@ -247,13 +247,20 @@ namespace UnityEngine
             invocations.Add(new Invocation { owner = owner, method = method, time = Time.time + time });
         }
 
+        private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+
         private static MethodInfo FindMethod(Type type, string name, int parameters)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            if (methods.TryGetValue((type, name, parameters), out MethodInfo found))
+                return found;
+            for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(Members))
                     if (m.Name == name && m.GetParameters().Length == parameters)
-                        return m;
-            return null;
+                    {
+                        found = m;
+                        break;
+                    }
+            return methods[(type, name, parameters)] = found;
         }
 
         /// <summary>Calls the named method of the script, with the one argument when an overload takes
