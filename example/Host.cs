@@ -220,7 +220,7 @@ public class Host
     private static readonly string Colors = ".XGBYR";
 
     /// <summary>The shown panel and open windows with what they display, and in a game the board
-    /// (top row first) and the figure slots.</summary>
+    /// (top row first), the night when it has fallen and the figure slots.</summary>
     public static string Show()
     {
         StringBuilder text = new StringBuilder();
@@ -248,6 +248,8 @@ public class Host
                     text.Append(Colors[(int)generator.mapNodes[x, y].colorNode]);
                 text.AppendLine();
             }
+            if (Find("Generator/Night").activeSelf)
+                text.AppendLine("night");
             foreach (string slot in new[] { "left", "bottom", "right" })
             {
                 FigureGroup figure = Slot(slot);
