@@ -136,8 +136,8 @@ public class TBCStore : UIWindow
 
             foreach (UIShelfProduct shelf in listShelfBackground)
             {
-                // Backgrounds are matched against SkinThemes, the same value used for themes.
-                if (shelf.GetIdSkin == StaticUserData.SkinThemes)
+                // Backgrounds are matched against the selected background.
+                if (shelf.GetIdSkin == StaticUserData.SkinBackground)
                 {
                     shelf.ToggleCheck(true);
                 }
