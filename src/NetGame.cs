@@ -249,7 +249,7 @@ public class NetGame : MonoBehaviour
         StaticUserData.Rotation += rewards.rotation;
 
         Generator.GetInstance().HideFigureGroup();
-        netFigure.NetFreed();
+        netFigure.ClearForm(true);
         Core.GetInstance().Background.SetEndFild();
         UICore.myAddres.WindowOpen("NetEndGame", isVictory ? 1 : -1);
     }

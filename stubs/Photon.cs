@@ -137,8 +137,7 @@ public static class PhotonNetwork
 
     internal static void Record(string message)
     {
-        if (inRoom)
-            sent.Add(message);
+        sent.Add(message);
     }
 
     private static void Callback(string name, object value = null)

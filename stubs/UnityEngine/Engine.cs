@@ -232,7 +232,16 @@ namespace UnityEngine
 
         private static void Advance(Coroutine c)
         {
-            if (!c.routine.MoveNext())
+            bool more = false;
+            try
+            {
+                more = c.routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e);
+            }
+            if (!more)
             {
                 coroutines.Remove(c);
                 return;
