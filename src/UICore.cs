@@ -146,8 +146,9 @@ public class UICore : MonoBehaviour
             return;
         }
 
-        ShowPanel(Enums.PanelType.SinglePlayer);
+        // The mode is set first, so the panel shows the best score of this mode.
         Core.GetInstance().PlayGame((Enums.ModeGame)mode);
+        ShowPanel(Enums.PanelType.SinglePlayer);
     }
 
     /// <summary>

@@ -30,6 +30,8 @@ public sealed class Play : IDisposable
 
     public void Start(int seed = 1)
     {
+        if (Host != null)
+            Assert.Empty(Debug.errors);
         Host = new Host(PrefsFile, seed);
     }
 
@@ -70,8 +72,10 @@ public sealed class Play : IDisposable
         return lines[first..(first + 10)];
     }
 
+    /// <summary>No script has failed: the engine logs a script's exception and goes on.</summary>
     public void Dispose()
     {
         File.Delete(PrefsFile);
+        Assert.Empty(Debug.errors);
     }
 }

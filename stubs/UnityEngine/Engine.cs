@@ -272,10 +272,16 @@ namespace UnityEngine
             return methods[(type, name, parameters)] = found;
         }
 
-        /// <summary>Calls the named method of the script, with the one argument when an overload takes
-        /// it, else with none. Returns false when the script has no such method.</summary>
         internal static bool Call(MonoBehaviour b, string name, object value)
         {
+            return Call(b, name, value, out object result);
+        }
+
+        /// <summary>Calls the named method of the script, with the one argument when an overload takes
+        /// it, else with none. Returns false when the script has no such method.</summary>
+        internal static bool Call(MonoBehaviour b, string name, object value, out object result)
+        {
+            result = null;
             MethodInfo method = null;
             if (value != null)
             {
@@ -297,7 +303,7 @@ namespace UnityEngine
                 return false;
             try
             {
-                lastResult = method.Invoke(b, withValue ? new[] { value } : null);
+                result = method.Invoke(b, withValue ? new[] { value } : null);
             }
             catch (TargetInvocationException e)
             {
@@ -305,15 +311,6 @@ namespace UnityEngine
                 Debug.LogError(e.InnerException);
             }
             return true;
-        }
-
-        private static object lastResult;
-
-        internal static object CallFor(MonoBehaviour b, string name, object value)
-        {
-            lastResult = null;
-            Call(b, name, value);
-            return lastResult;
         }
 
         /// <summary>Calls a method that the editor saved as a listener on an event.</summary>

@@ -171,7 +171,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
-            object routine = Engine.CallFor(this, methodName, value);
+            Engine.Call(this, methodName, value, out object routine);
             return routine == null ? null : StartCoroutine((IEnumerator)routine);
         }
 
