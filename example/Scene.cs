@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scene
 {
-    public static readonly string[] SoundNames = { "Button", "Tab", "Buy", "FigurePut", "GameOver" };
+    private static readonly string[] SoundNames = { "Button", "Tab", "Buy", "FigurePut", "GameOver" };
 
     private static Transform prefabs;
 
@@ -35,18 +35,10 @@ public static class Scene
             "rewardsVictory", new RewardsForGame { heart = 1, crystal = 5, rotation = 1 },
             "netFigure", netFigure,
             "panelMultiPlayer", panels[2],
-            "bonusBar", panels[2].transform.Find("BonusBar").GetComponent<ProgressBarBonus>());
+            "bonusBar", Host.Find("PanelMultiPlayer/BonusBar").GetComponent<ProgressBarBonus>());
     }
 
     #region Helpers
-
-    public static Transform Find(this Transform parent, string name)
-    {
-        for (int i = 0; i < parent.childCount; i++)
-            if (parent.GetChild(i).name == name)
-                return parent.GetChild(i);
-        return null;
-    }
 
     /// <summary>Sets fields by name, as the editor's serialization does, private ones too.</summary>
     static T Set<T>(T target, params object[] fields)
