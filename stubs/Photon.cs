@@ -13,7 +13,7 @@ namespace ExitGames.Client.Photon
     public class Hashtable : Dictionary<object, object> { }
 }
 
-public enum PhotonTargets { All, Others }
+public enum PhotonTargets { Others }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute { }
@@ -104,8 +104,6 @@ public class PhotonView : MonoBehaviour
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
         PhotonNetwork.Record("rpc " + methodName + (parameters.Length > 0 ? " " + string.Join(" ", parameters) : ""));
-        if (target == PhotonTargets.All)
-            Receive(methodName, parameters);
     }
 
     /// <summary>Calls the [PunRPC] method of that name on this object's scripts.</summary>

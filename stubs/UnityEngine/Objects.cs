@@ -26,11 +26,6 @@ namespace UnityEngine
         {
             Engine.Destroy(obj);
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public sealed class GameObject : Object
@@ -53,8 +48,6 @@ namespace UnityEngine
                 if (type != typeof(RectTransform) && type != typeof(Transform))
                     AddComponent(type);
         }
-
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return active; } }
 
@@ -123,8 +116,6 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag { get { return gameObject.tag; } }
-
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>()
@@ -156,8 +147,6 @@ namespace UnityEngine
                 Engine.Refresh(gameObject);
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour

@@ -19,7 +19,7 @@ namespace UnityEngine
         internal static void Advance() { frameCount++; time += deltaTime; }
     }
 
-    public enum KeyCode { None, Space, Escape, Return }
+    public enum KeyCode { None, Space, Escape }
 
     /// <summary>Pointer and keys as the host sets them for the next frame.</summary>
     public static class Input
@@ -274,12 +274,10 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
+    /// <summary>No sound is played here.</summary>
     public class AudioSource : Behaviour
     {
-        /// <summary>No sound is played here; the last clip is kept.</summary>
-        public AudioClip lastPlayed;
-
-        public void PlayOneShot(AudioClip clip) { lastPlayed = clip; }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public static class AudioListener
