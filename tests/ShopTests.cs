@@ -53,7 +53,7 @@ public class ShopTests
     public void ThemeAndBackgroundBoughtAndChosenStayAfterARestart()
     {
         using Play play = new Play();
-        play.Run("press NetSettings Button_OpenStore", "press UICore OpenWindow_Store", "press " + Theme3 + "/Buy/ButtonCrystal(Clone) ClickButton",
+        play.Run("press NetSettings Button_OpenStore", "press " + Theme3 + "/Buy/ButtonCrystal(Clone) ClickButton",
             "toggle " + Theme3 + "/Toggle on", "toggle Store/Tabs/Backgrounds on",
             "press " + Background2 + "/Buy/ButtonFree(Clone) ClickButton", "toggle " + Background2 + "/Toggle on");
         Assert.Contains("background: Graphic/Background/3, theme: Graphic/Theme/4", play.Show());
