@@ -184,6 +184,8 @@ public class Host
 
     private static string Remote(string[] words)
     {
+        if ((words[1] == "prop" || words[1] == "rpc") && !PhotonRemote.InRoom)
+            return "remote: the opponent is not in the room";
         switch (words[1])
         {
             case "join":

@@ -245,9 +245,14 @@ public static class PhotonRemote
             PhotonNetwork.room = null;
     }
 
+    /// <summary>Both players are in one room: only then does the server pass on what either sends.</summary>
+    public static bool InRoom { get { return Player != null && PhotonNetwork.inRoom && PhotonNetwork.room.players.Contains(Player); } }
+
     /// <summary>An RPC from the other side, received on the next frame.</summary>
     public static void Rpc(string methodName, params object[] parameters)
     {
+        if (!InRoom)
+            return;
         Engine.Post(() =>
         {
             foreach (PhotonView view in Engine.FindAll<PhotonView>())
@@ -257,6 +262,8 @@ public static class PhotonRemote
 
     public static void SetProperty(string key, object value)
     {
+        if (!InRoom)
+            return;
         Player.SetCustomProperties(new Hashtable { { key, value } });
     }
 

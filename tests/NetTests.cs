@@ -151,6 +151,17 @@ public class NetTests
     }
 
     [Fact]
+    public void TheOpponentOutsideTheLocalPlayersRoomReachesNothing()
+    {
+        using Play play = new Play();
+        play.Run("press MainMenu Button_MultiPlayer", "type NetSettings/NickName Alice", "remote join Bob");
+        Assert.Equal("remote: the opponent is not in the room", play.Run("remote prop score 3"));
+        Assert.Equal("remote: the opponent is not in the room", play.Run("remote rpc NetGameOver"));
+        Assert.Contains("windows: NetSettings\n", play.Show());
+        Assert.Equal((5, 5, 10), (StaticUserData.Heart, StaticUserData.Cristals, StaticUserData.Rotation));
+    }
+
+    [Fact]
     public void JoiningTheOpponentsRoomMakesThisPlayerTwoOnTheRightHalf()
     {
         using Play play = new Play();
