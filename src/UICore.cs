@@ -172,6 +172,14 @@ public class UICore : MonoBehaviour
     }
 
     /// <summary>
+    /// The pause's menu button: QuitGame asks first whether to leave the game.
+    /// </summary>
+    public void Button_BackToMenu()
+    {
+        WindowOpen("QuitGame", -1);
+    }
+
+    /// <summary>
     /// From a game: it is stopped (a net game leaves its room) and the main menu shown. From the main
     /// menu: the app quits.
     /// </summary>

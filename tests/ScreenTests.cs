@@ -65,7 +65,7 @@ public class ScreenTests
     }
 
     [Fact]
-    public void PauseGoesOnRestartsOpensTheStoreOrStopsTheGameClearingItsSave()
+    public void PauseGoesOnRestartsOpensTheStoreOrAsksAndStopsTheGameClearingItsSave()
     {
         using Play play = new Play(seed: 2);
         play.Run("press UICore Button_PlayMode 0", "wait 1", "drag left 0 0", "key Escape", "press UICore WindowClose");
@@ -79,8 +79,12 @@ public class ScreenTests
 
         play.Run("drag left 0 0", "key Escape", "press UICore OpenWindow_Store");
         Assert.Contains("windows: Store, Pause", play.Show());
-        play.Run("press UICore WindowClose", "press UICore Button_BackToMenuConfirmed");
-        Assert.Contains("panel: MainMenu", play.Show());
+        play.Run("press UICore WindowClose", "press UICore Button_BackToMenu");
+        Assert.Contains("QuitGame/Text: The game is left", play.Show());
+        play.Run("press QuitGame Button_Cancel");
+        Assert.Contains("panel: PanelSinglePlayer\nwindows: Pause\n", play.Show());
+        play.Run("press UICore Button_BackToMenu", "press QuitGame Button_Quit");
+        Assert.Contains("panel: MainMenu\nwindows: none", play.Show());
         Assert.Equal("0", PlayerPrefs.GetString("MapReservClassic"));
         Assert.Equal("0", PlayerPrefs.GetString("FigureReservClassic"));
     }
