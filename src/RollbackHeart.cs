@@ -50,7 +50,8 @@ public class RollbackHeart
 					StaticUserData.Heart += minuteRecover;//значения совпадают, сформированные упрощением начислений
 					//тк возможно остались лишние минуты, то возможно нужно остаточное время на следующую выдачу
 					int remainedTime = currMinutePassed % (rollbackMinutes * minuteRecover);
-					secondsUntilNextRestored =  remainedTime > 0 ? remainedTime*60 : rollbackMinutes*60;
+					// Those minutes are spent on the next heart: 5 spent leaves 25 minutes.
+					secondsUntilNextRestored = (rollbackMinutes - remainedTime)*60;
 					
 					//критично. обновляем время, потому что в любой момент может изменяться StaticUserData.Heart и secondsUntilNextRestored
 					startTime = currentTime;

@@ -29,10 +29,11 @@ public class ScreenTests
     }
 
     [Fact]
-    public void HeartsComeBackOnStartAndEachSecondIsCountedOnce()
+    public void HeartsComeBackOnStartTheNextCountsFromTheMinutesSpentAndEachSecondIsCountedOnce()
     {
-        using Play play = new Play(new Dictionary<string, object> { ["heart"] = 3, ["DateTime"] = SavedTime(TimeSpan.FromMinutes(31)) });
+        using Play play = new Play(new Dictionary<string, object> { ["heart"] = 2, ["DateTime"] = SavedTime(TimeSpan.FromMinutes(65)) });
         Assert.Equal(4, StaticUserData.Heart);
+        Assert.Matches("MainMenu/Hearts/Time: (25:00|24:59)", play.Show());
 
         int first = StaticUserData.KickbackHeart;
         Thread.Sleep(1100);
