@@ -36,6 +36,8 @@ public class NetGame : MonoBehaviour
 
     public bool IsBonusGame { get { return countBonus > 0; } }
 
+    public bool IsSearch { get { return isSearch; } }
+
     void Awake()
     {
         myAddres = this;
@@ -111,6 +113,15 @@ public class NetGame : MonoBehaviour
     {
         if (PhotonNetwork.room.PlayerCount == 2)
             StartMatch();
+    }
+
+    /// <summary>
+    /// The opponent leaving during the match ends it as won by the player who stays.
+    /// </summary>
+    void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer)
+    {
+        if (isMatch)
+            EndMatch(true);
     }
 
     void OnPhotonPlayerPropertiesChanged(object[] playerAndUpdatedProps)

@@ -91,6 +91,10 @@ public class UICore : MonoBehaviour
     {
         listOpenWindow.Remove(window);
 
+        // Closed while still searching (by Escape or another panel), the search stops as Cancel stops it.
+        if (window.name == "WaitingConnection" && NetGame.myAddres.IsSearch)
+            Button_Disconnected();
+
         if (isBuyRotation && window.name == "Shop" && StaticUserData.Rotation > 0)
         {
             Generator.GetInstance().ShowFigureGroup();
@@ -209,10 +213,17 @@ public class UICore : MonoBehaviour
     }
 
     /// <summary>
-    /// After a net game: it is stopped and a new opponent searched for.
+    /// After a net game: it is stopped and a new opponent searched for; with no heart left
+    /// NotEnoughHeart opens instead.
     /// </summary>
     public void Button_NewPlayerSearch()
     {
+        if (StaticUserData.Heart == 0)
+        {
+            WindowOpen("NotEnoughHeart");
+            return;
+        }
+
         Core.GetInstance().StopGame();
         ShowPanel(Enums.PanelType.MainMenu);
         WindowOpen("WaitingConnection");

@@ -237,10 +237,11 @@ public static class PhotonRemote
         if (Player == null || PhotonNetwork.room == null)
             return;
         PhotonPlayer left = Player;
-        PhotonNetwork.room.players.Remove(left);
+        Room room = PhotonNetwork.room;
         Player = null;
+        // The callback still finds the player who left in the room; they are gone after it.
         if (PhotonNetwork.inRoom)
-            Engine.Post(() => Engine.Broadcast("OnPhotonPlayerDisconnected", left));
+            Engine.Post(() => { Engine.Broadcast("OnPhotonPlayerDisconnected", left); room.players.Remove(left); });
         else
             PhotonNetwork.room = null;
     }

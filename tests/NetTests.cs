@@ -15,7 +15,7 @@ public class NetTests
     }
 
     [Fact]
-    public void SearchIsOffWithoutANameOrAHeartAndCancelDisconnects()
+    public void SearchIsOffWithoutANameOrAHeartAndCancelOrEscapeDisconnects()
     {
         using Play play = new Play(new Dictionary<string, object> { ["heart"] = 0, ["DateTime"] = DateTime.Now.ToBinary().ToString() });
         play.Run("press MainMenu Button_MultiPlayer");
@@ -33,6 +33,10 @@ public class NetTests
         Assert.Contains("windows: NetSettings\n", play.Show());
         Assert.False(PhotonNetwork.connected);
         Assert.Equal("Al", PlayerPrefs.GetString("NickName"));
+
+        play.Run("press NetSettings Button_PlayerSearch", "wait 1", "key Escape", "remote join Bob", "wait 1");
+        Assert.Contains("windows: NetSettings\n", play.Show());
+        Assert.False(PhotonNetwork.connected);
     }
 
     [Fact]
@@ -108,7 +112,7 @@ public class NetTests
     }
 
     [Fact]
-    public void LocalGameOverTellsTheOpponentAndEachSideIsCreditedItsRewards()
+    public void LocalGameOverTellsTheOpponentTheOpponentsOrItsLeavingIsAWinAndEachSideIsCreditedItsRewards()
     {
         using (Play play = Match())
         {
@@ -124,6 +128,11 @@ public class NetTests
             Assert.Contains("NetEndGame/Reward/Crystals/Number: +1", show);
             Assert.Contains("rpc NetGameOver", PhotonRemote.TakeSent());
             Assert.Equal((4, 6, 10), (StaticUserData.Heart, StaticUserData.Cristals, StaticUserData.Rotation));
+
+            StaticUserData.Heart = 0;
+            play.Run("press NetEndGame Button_PlayerSearch", "wait 1");
+            Assert.Contains("windows: NotEnoughHeart, NetEndGame", play.Show());
+            Assert.False(NetGame.myAddres.IsSearch);
         }
         using (Play play = Match())
         {
@@ -133,6 +142,14 @@ public class NetTests
             Assert.Contains("NetEndGame/Reward/Crystals/Number: +6", show);
             Assert.Equal((5, 11, 11), (StaticUserData.Heart, StaticUserData.Cristals, StaticUserData.Rotation));
             Assert.Equal(Color.white, Host.Find("Core/MultiPlayer/Field2").GetComponent<SpriteRenderer>().color);
+        }
+        using (Play play = Match())
+        {
+            play.Run("remote prop score 4", "remote leave", "wait 1");
+            string show = play.Show();
+            Assert.Contains("NetEndGame/Result: Victory!!!", show);
+            Assert.Contains("NetEndGame/Opponent/Nick: Bob", show);
+            Assert.Equal((5, 10, 11), (StaticUserData.Heart, StaticUserData.Cristals, StaticUserData.Rotation));
         }
     }
 
