@@ -166,8 +166,8 @@ public class Host
 
     /// <summary>Presses on the figure, moves it so that its anchor cell lies over the board cell
     /// (the pointer one unit below it, as the figure is lifted while dragged), lets go and lets the
-    /// placement play out.</summary>
-    private static void Drag(string slot, int column, int row)
+    /// placement play out for that many seconds.</summary>
+    public static void Drag(string slot, int column, int row, float wait = 1f)
     {
         FigureGroup figure = Slot(slot);
         Camera camera = Camera.main;
@@ -179,7 +179,7 @@ public class Host
         Engine.Step();
         Input.SetMouse(camera.WorldToScreenPoint(cell), false);
         Engine.Step();
-        Engine.Wait(1f);
+        Engine.Wait(wait);
     }
 
     private static string Remote(string[] words)

@@ -163,6 +163,7 @@ public class Generator : MonoBehaviour
         {
             group.ClearForm(true);
             group.isActive = false;
+            group.current = Enums.FigureForm.NONE;
         }
     }
 
@@ -321,6 +322,10 @@ public class Generator : MonoBehaviour
     /// </summary>
     public void CheckToGameOver()
     {
+        // No active figure: the last of the set is being placed, and the new set is checked then.
+        if (System.Array.TrueForAll(FigureGroups, group => !group.isActive))
+            return;
+
         bool isFitsRotated = false;
         foreach (FigureGroup group in FigureGroups)
         {
@@ -383,6 +388,12 @@ public class Generator : MonoBehaviour
         node.GetComponent<AnimationNodeShow>().StartShowAnimation();
     }
 
+    bool IsExploding(Node node)
+    {
+        AnimationNodeExplosion explosion = node.GetComponent<AnimationNodeExplosion>();
+        return explosion.timeAtCurve < explosion.lenghtAnim;
+    }
+
     Node RandomNode(System.Predicate<Node> isFits)
     {
         List<Node> list = new List<Node>();
@@ -407,11 +418,11 @@ public class Generator : MonoBehaviour
     }
 
     /// <summary>
-    /// TELEPORT: a random free cell is locked grey, then the board is checked.
+    /// TELEPORT: a random free cell, not one still exploding, is locked grey, then the board is checked.
     /// </summary>
     public void SpawnLockNode()
     {
-        Node node = RandomNode(n => !n.isBusy);
+        Node node = RandomNode(n => !n.isBusy && !IsExploding(n));
         if (node != null)
             LockNode(node);
         CheckToGameOver();

@@ -115,6 +115,27 @@ public class BoardTests
     }
 
     [Fact]
+    public void StoppingAGameEmptiesItsSlotsSoNoFigureOfItComesBackInAnotherGame()
+    {
+        using Play play = new Play(new Dictionary<string, object> { ["FigureReservClassic"] = "0^19^19", ["MapReservClassic"] = Play.Map((x, y) => 0) });
+        play.Run("press UICore Button_PlayMode 4", "wait 1", "press UICore Button_BackToMenuConfirmed", "press UICore Button_PlayMode 0", "wait 1");
+        Assert.Contains("left: -", play.Show());
+        play.Run("drag bottom 0 0");
+        Assert.Equal("0^0^19", PlayerPrefs.GetString("FigureReservClassic"));
+    }
+
+    [Fact]
+    public void TheSecondLastFiguresCheckWhileTheLastIsBeingPlacedIsNoGameOver()
+    {
+        using Play play = Classic("19^19^0", (0, 0), (1, 0), (5, 5));
+        Host.Drag("left", 0, 0, 0f);
+        Host.Drag("bottom", 1, 0, 0f);
+        play.Run("wait 1");
+        Assert.Contains("windows: none", play.Show());
+        Assert.Equal(3, Generator.GetInstance().count_figure_candidate);
+    }
+
+    [Fact]
     public void EveryFormTurnsThroughItsFamilyBackToItself()
     {
         using Play play = new Play();

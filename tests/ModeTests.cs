@@ -28,6 +28,20 @@ public class ModeTests
         Assert.Equal(4 + 3 - locked, Count(show, "GBYR"));
     }
 
+    /// <summary>Seed 5 empties a cell and would lock that very one.</summary>
+    [Fact]
+    public void TeleportNeverLocksTheCellItJustEmptied()
+    {
+        (int, int)[] free = { (0, 0), (1, 0), (0, 1), (1, 1) };
+        using Play play = Mode(4, "Teleport", "19^19^19", Play.Map((x, y) => free.Contains((x, y)) ? 0 : 2), 5);
+        play.Run("drag left 0 0");
+        string show = play.Show();
+        string[] board = Play.Board(show);
+        foreach (Node node in Generator.GetInstance().mapNodes)
+            Assert.Equal(board[9 - node.mapPos.y][node.mapPos.x] == '.', !node.isBusy);
+        Assert.Equal(Play.Map((x, y) => ".XGBYR".IndexOf(board[9 - y][x])), SaveManager.GetInstance().SM_getMapReserv(Enums.ModeGame.TELEPORT));
+    }
+
     [Fact]
     public void DayAndNightSwitchOnTheTwentiethMoveThatClearsNothing()
     {
