@@ -182,10 +182,10 @@ public class Host
         Engine.Wait(wait);
     }
 
+    private const string NotInRoom = "remote: the opponent is not in the room";
+
     private static string Remote(string[] words)
     {
-        if ((words[1] == "prop" || words[1] == "rpc") && !PhotonRemote.InRoom)
-            return "remote: the opponent is not in the room";
         switch (words[1])
         {
             case "join":
@@ -197,14 +197,16 @@ public class Host
                 break;
             case "prop":
                 Need(words, 4);
-                PhotonRemote.SetProperty(words[2], Value(words[3]));
+                if (!PhotonRemote.SetProperty(words[2], Value(words[3])))
+                    return NotInRoom;
                 break;
             case "rpc":
                 Need(words, 3);
                 object[] args = new object[words.Length - 3];
                 for (int i = 0; i < args.Length; i++)
                     args[i] = Value(words[i + 3]);
-                PhotonRemote.Rpc(words[2], args);
+                if (!PhotonRemote.Rpc(words[2], args))
+                    return NotInRoom;
                 Engine.Wait(1f);
                 return "";
             case "sent":

@@ -247,25 +247,28 @@ public static class PhotonRemote
     }
 
     /// <summary>Both players are in one room: only then does the server pass on what either sends.</summary>
-    public static bool InRoom { get { return Player != null && PhotonNetwork.inRoom && PhotonNetwork.room.players.Contains(Player); } }
+    private static bool InRoom { get { return Player != null && PhotonNetwork.inRoom && PhotonNetwork.room.players.Contains(Player); } }
 
-    /// <summary>An RPC from the other side, received on the next frame.</summary>
-    public static void Rpc(string methodName, params object[] parameters)
+    /// <summary>An RPC from the other side, received on the next frame; false (and nothing sent)
+    /// while the two are not in one room.</summary>
+    public static bool Rpc(string methodName, params object[] parameters)
     {
         if (!InRoom)
-            return;
+            return false;
         Engine.Post(() =>
         {
             foreach (PhotonView view in Engine.FindAll<PhotonView>())
                 view.Receive(methodName, parameters);
         });
+        return true;
     }
 
-    public static void SetProperty(string key, object value)
+    public static bool SetProperty(string key, object value)
     {
         if (!InRoom)
-            return;
+            return false;
         Player.SetCustomProperties(new Hashtable { { key, value } });
+        return true;
     }
 
     /// <summary>What the local client has sent to the other side since the last call.</summary>
