@@ -52,6 +52,8 @@ public class RollbackHeart
 					int remainedTime = currMinutePassed % (rollbackMinutes * minuteRecover);
 					// Those minutes are spent on the next heart: 5 spent leaves 25 minutes.
 					secondsUntilNextRestored = (rollbackMinutes - remainedTime)*60;
+					// The stored time moves on to where the next heart's minutes began, so a restart doesn't count them again.
+					PlayerPrefs.SetString("DateTime", currentTime.AddMinutes(-remainedTime).ToBinary().ToString());
 					
 					//критично. обновляем время, потому что в любой момент может изменяться StaticUserData.Heart и secondsUntilNextRestored
 					startTime = currentTime;

@@ -29,9 +29,12 @@ public class ScreenTests
     }
 
     [Fact]
-    public void HeartsComeBackOnStartTheNextCountsFromTheMinutesSpentAndEachSecondIsCountedOnce()
+    public void HeartsComeBackOnStartOnceTheNextCountsFromTheMinutesSpentAndEachSecondIsCountedOnce()
     {
         using Play play = new Play(new Dictionary<string, object> { ["heart"] = 2, ["DateTime"] = SavedTime(TimeSpan.FromMinutes(65)) });
+        Assert.Equal(4, StaticUserData.Heart);
+        Assert.Matches("MainMenu/Hearts/Time: (25:00|24:59)", play.Show());
+        play.Restart();
         Assert.Equal(4, StaticUserData.Heart);
         Assert.Matches("MainMenu/Hearts/Time: (25:00|24:59)", play.Show());
 
