@@ -238,7 +238,8 @@ public class NetGame : MonoBehaviour
     [PunRPC]
     void NetGameOver()
     {
-        EndMatch(true);
+        if (isMatch)
+            EndMatch(true);
     }
 
     #endregion

@@ -112,7 +112,7 @@ public class NetTests
     }
 
     [Fact]
-    public void LocalGameOverTellsTheOpponentTheOpponentsOrItsLeavingIsAWinAndEachSideIsCreditedItsRewards()
+    public void LocalGameOverTellsTheOpponentTheOpponentsOrItsLeavingIsAWinAndEachSideIsCreditedItsRewardsOnce()
     {
         using (Play play = Match())
         {
@@ -127,6 +127,9 @@ public class NetTests
             Assert.Contains("NetEndGame/Opponent/Result: Winner!!!", show);
             Assert.Contains("NetEndGame/Reward/Crystals/Number: +1", show);
             Assert.Contains("rpc NetGameOver", PhotonRemote.TakeSent());
+            Assert.Equal((4, 6, 10), (StaticUserData.Heart, StaticUserData.Cristals, StaticUserData.Rotation));
+            play.Run("remote rpc NetGameOver");
+            Assert.Contains("NetEndGame/Result: Game Over", play.Show());
             Assert.Equal((4, 6, 10), (StaticUserData.Heart, StaticUserData.Cristals, StaticUserData.Rotation));
 
             StaticUserData.Heart = 0;
