@@ -53,7 +53,7 @@ public class RollbackHeart
 					// Those minutes are spent on the next heart: 5 spent leaves 25 minutes.
 					secondsUntilNextRestored = (rollbackMinutes - remainedTime)*60;
 					// The stored time moves on to where the next heart's minutes began, so a restart doesn't count them again.
-					PlayerPrefs.SetString("DateTime", currentTime.AddMinutes(-remainedTime).ToBinary().ToString());
+					Seve(remainedTime);
 					
 					//критично. обновляем время, потому что в любой момент может изменяться StaticUserData.Heart и secondsUntilNextRestored
 					startTime = currentTime;
@@ -132,11 +132,11 @@ public class RollbackHeart
 	}
 
 	//сохраняем текущее время
-	public void Seve()
+	public void Seve(int minutesSpent = 0)
 	{
 		// Stored as DateTime.ToBinary text under the key "DateTime" and read back with FromBinary
-		// in Load.
-		PlayerPrefs.SetString("DateTime", System.DateTime.Now.ToBinary().ToString());
+		// in Load; minutesSpent already counted toward the next heart put the moment that far back.
+		PlayerPrefs.SetString("DateTime", System.DateTime.Now.AddMinutes(-minutesSpent).ToBinary().ToString());
 	}
 
 	//загружает последнее время раункбека
