@@ -190,7 +190,8 @@ public class Host
         {
             case "join":
                 Need(words, 3);
-                PhotonRemote.Join(words[2]);
+                if (!PhotonRemote.Join(words[2]))
+                    return "remote: the room is full or closed";
                 break;
             case "leave":
                 PhotonRemote.Leave();

@@ -81,7 +81,7 @@ public class BackgroundSettings
 	public void SetTheme(PhotonPlayer playerLocal, PhotonPlayer playerNet)
 	{
 		// Slots are indexed by Photon player ID minus one, so player 1's theme always lands in
-		// slot 0. This needs IDs 1 and 2.
+		// slot 0. This needs IDs 1 and 2, which NetGame keeps by closing the room at the match start.
 		List<int> idSkinTheme = new List<int>(){1,1};
 
 		PhotonPlayer iAmPl1 			= PhotonNetwork.player;

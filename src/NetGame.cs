@@ -24,6 +24,7 @@ public class NetGame : MonoBehaviour
     [SerializeField] private float bonusTime = 5f;
 
     private PhotonView view;
+    private PhotonPlayer opponent;
     private bool isSearch;
     private bool isMatch;
     private int countBonus;
@@ -37,6 +38,11 @@ public class NetGame : MonoBehaviour
     public bool IsBonusGame { get { return countBonus > 0; } }
 
     public bool IsSearch { get { return isSearch; } }
+
+    /// <summary>
+    /// The opponent of the last match, kept after they have left the room.
+    /// </summary>
+    public PhotonPlayer Opponent { get { return opponent; } }
 
     void Awake()
     {
@@ -132,9 +138,12 @@ public class NetGame : MonoBehaviour
 
     /// <summary>
     /// The multiplayer panel, a net game on the local half with its walls, both themes and fields.
+    /// The room closes, so no one joins after the opponent has left and the two IDs stay 1 and 2.
     /// </summary>
     void StartMatch()
     {
+        PhotonNetwork.room.IsOpen = false;
+        opponent = PhotonNetwork.player.GetNext();
         isSearch = false;
         isMatch = true;
         countBonus = 0;

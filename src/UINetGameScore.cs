@@ -13,7 +13,7 @@ public class UINetGameScore
 
     private PhotonPlayer[] Players
     {
-        get { return new PhotonPlayer[] { PhotonNetwork.player, PhotonNetwork.player.GetNext() }; }
+        get { return new PhotonPlayer[] { PhotonNetwork.player, NetGame.myAddres.Opponent }; }
     }
 
     public void SetNickName()

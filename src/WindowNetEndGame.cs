@@ -115,8 +115,8 @@ public class WindowNetEndGame : UIWindow {
 			this.netPlayerResultGame.text = this.textLabelResultVictory;
 		}
 
-		// In a two-player room, the next player after the local one is the opponent.
-		PhotonPlayer pp = PhotonNetwork.player.GetNext();
+		// The opponent of the match, who may have left the room already.
+		PhotonPlayer pp = NetGame.myAddres.Opponent;
 
 		this.netPlayerLabelNick.text = pp.NickName;
         this.netPlayerLabelScore.text = "Score: " + pp.GetScore().ToString();

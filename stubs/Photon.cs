@@ -47,33 +47,39 @@ public class PhotonPlayer
         Engine.Post(() => Engine.Broadcast("OnPhotonPlayerPropertiesChanged", new object[] { changed, propertiesToSet }));
     }
 
-    /// <summary>The player with the next higher ID in the room, else the lowest one.</summary>
+    /// <summary>The player with the next higher ID in the room, else the lowest one; null with
+    /// fewer than two players.</summary>
     public PhotonPlayer GetNext()
     {
+        if (PhotonNetwork.room == null || PhotonNetwork.room.PlayerCount < 2)
+            return null;
         PhotonPlayer next = null, lowest = null;
-        foreach (PhotonPlayer p in PhotonNetwork.room?.players ?? new List<PhotonPlayer>())
+        foreach (PhotonPlayer p in PhotonNetwork.room.players)
         {
             if (p.ID > ID && (next == null || p.ID < next.ID))
                 next = p;
             if (lowest == null || p.ID < lowest.ID)
                 lowest = p;
         }
-        return next ?? lowest ?? this;
+        return next ?? lowest;
     }
 }
 
 public class Room
 {
     public int MaxPlayers;
+    /// <summary>A closed room takes no one who joins.</summary>
+    public bool IsOpen = true;
     internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
 
     public int PlayerCount { get { return players.Count; } }
 
+    private int lastId;
+
+    /// <summary>Each player entering gets the next ID; the ID of one who left is not given again.</summary>
     internal void Enter(PhotonPlayer p)
     {
-        p.ID = 1;
-        foreach (PhotonPlayer other in players)
-            p.ID = Math.Max(p.ID, other.ID + 1);
+        p.ID = ++lastId;
         players.Add(p);
     }
 }
@@ -171,7 +177,7 @@ public static class PhotonNetwork
     /// <summary>Joins the room the other side made and waits in, else fails.</summary>
     public static bool JoinRandomRoom()
     {
-        if (room != null && !inRoom && room.PlayerCount < room.MaxPlayers)
+        if (room != null && !inRoom && room.IsOpen && room.PlayerCount < room.MaxPlayers)
         {
             room.Enter(player);
             Callback("OnJoinedRoom");
@@ -213,16 +219,14 @@ public static class PhotonRemote
 {
     public static PhotonPlayer Player { get; private set; }
 
-    /// <summary>Enters the local player's room, or makes one and waits in it.</summary>
-    public static void Join(string nickName)
+    /// <summary>Enters the local player's room, or makes one and waits in it; false (and no one
+    /// enters) when that room is full or closed.</summary>
+    public static bool Join(string nickName)
     {
         if (PhotonNetwork.room == null)
             PhotonNetwork.room = new Room { MaxPlayers = 2 };
-        if (PhotonNetwork.room.PlayerCount >= PhotonNetwork.room.MaxPlayers)
-        {
-            Debug.LogError("remote: the room is full");
-            return;
-        }
+        if (PhotonNetwork.room.PlayerCount >= PhotonNetwork.room.MaxPlayers || !PhotonNetwork.room.IsOpen)
+            return false;
         Player = new PhotonPlayer { NickName = nickName };
         PhotonNetwork.room.Enter(Player);
         if (PhotonNetwork.inRoom)
@@ -230,6 +234,7 @@ public static class PhotonRemote
             PhotonPlayer joined = Player;
             Engine.Post(() => Engine.Broadcast("OnPhotonPlayerConnected", joined));
         }
+        return true;
     }
 
     public static void Leave()
@@ -237,11 +242,11 @@ public static class PhotonRemote
         if (Player == null || PhotonNetwork.room == null)
             return;
         PhotonPlayer left = Player;
-        Room room = PhotonNetwork.room;
         Player = null;
-        // The callback still finds the player who left in the room; they are gone after it.
+        // As on the server, the player is gone from the room before the callback names them.
+        PhotonNetwork.room.players.Remove(left);
         if (PhotonNetwork.inRoom)
-            Engine.Post(() => { Engine.Broadcast("OnPhotonPlayerDisconnected", left); room.players.Remove(left); });
+            Engine.Post(() => Engine.Broadcast("OnPhotonPlayerDisconnected", left));
         else
             PhotonNetwork.room = null;
     }

@@ -152,15 +152,18 @@ public class NetTests
             string show = play.Show();
             Assert.Contains("NetEndGame/Result: Victory!!!", show);
             Assert.Contains("NetEndGame/Opponent/Nick: Bob", show);
+            Assert.Contains("NetEndGame/Opponent/Score: Score: 4", show);
             Assert.Equal((5, 10, 11), (StaticUserData.Heart, StaticUserData.Cristals, StaticUserData.Rotation));
         }
     }
 
     [Fact]
-    public void AfterTheMatchSearchAgainFindsANewRoomAndBackToTheMenuLeavesIt()
+    public void AfterTheMatchNoOneJoinsItsRoomSearchAgainFindsANewRoomAndBackToTheMenuLeavesIt()
     {
         using Play play = Match();
-        play.Run("remote rpc NetGameOver", "press NetEndGame Button_PlayerSearch", "wait 1");
+        play.Run("remote rpc NetGameOver", "remote leave");
+        Assert.Equal("remote: the room is full or closed", play.Run("remote join Carol"));
+        play.Run("press NetEndGame Button_PlayerSearch", "wait 1");
         Assert.Contains("panel: MainMenu\nwindows: WaitingConnection", play.Show());
         play.Run("remote join Carol");
         Assert.Contains("PanelMultiPlayer/Player2/Name: Carol", play.Show());
