@@ -155,8 +155,8 @@ public class FigureGroup : MonoBehaviour
             }
             else
             {
-                // A drop off the grid returns the figure to where it was picked up and shrinks it
-                // back to resting size.
+                // A drop off the grid returns the figure to its slot and shrinks it back to resting
+                // size.
                 tr.position = lastUpFigurePos;
                 ReBuild(0.3f, 0.6f);
                 isFigureMouseMove = false;
@@ -360,7 +360,8 @@ public class FigureGroup : MonoBehaviour
 
         isInitFigureMove = false;
         isMouseDown = true;
-        lastUpFigurePos = tr.position;
+        // The slot, not where a figure still sliding in was caught.
+        lastUpFigurePos = initPosition;
         // Spreads the elements to 0.52 spacing at 0.7 scale while dragging; ReBuild uses the 0.7
         // scale to pick sorting layer 4.
         ReBuild(0.52f, 0.7f);
@@ -437,17 +438,22 @@ public class FigureGroup : MonoBehaviour
     {
         listInitPosInWorks.Clear();
         int layer = 2;
+        Vector2 offset = currentFigureStruct.position2D;
         // Exact float comparison works because callers pass the literal 0.7f only for the dragged
-        // state.
+        // state, which keeps the first element under the pointer; at rest the figure is centred as
+        // Build does.
         if (coeff_scale == 0.7f)
+        {
             layer = 4;
+            offset = Vector2.zero;
+        }
         for (int i = 0; i < listPosFigureElements.Count; i++)
         {
             SpriteRenderer _SpriteRender = listInWorks[i].GetComponent<SpriteRenderer>();
             _SpriteRender.sprite = GraphicsResources.GetInstance().GetSpriteByColor(currentSkinNode, currentColorNode);
             _SpriteRender.sortingOrder = layer;
-            listInWorks[i].localPosition = new Vector3(listPosFigureElements[i].x * coeff_pos,
-                listPosFigureElements[i].y * coeff_pos, 0f);
+            listInWorks[i].localPosition = new Vector3(listPosFigureElements[i].x * coeff_pos + offset.x,
+                listPosFigureElements[i].y * coeff_pos + offset.y, 0f);
 
             listInWorks[i].localScale = new Vector3(coeff_scale, coeff_scale, coeff_scale);
 

@@ -16,6 +16,9 @@ public class WaitingConnection : UIWindow
     // Start is called before the first frame update
     void Start()
     {
+        // Show has already started the dot loop when it activated the window.
+        if (isOpen)
+            return;
         // Set so the dot loop runs when the object starts active without calling Show.
         isOpen = true;
         StartCoroutine("Animation");
