@@ -74,6 +74,9 @@ public class Room
 
     public int PlayerCount { get { return players.Count; } }
 
+    /// <summary>Open and not full: someone who joins gets in.</summary>
+    internal bool TakesMore { get { return IsOpen && PlayerCount < MaxPlayers; } }
+
     private int lastId;
 
     /// <summary>Each player entering gets the next ID; the ID of one who left is not given again.</summary>
@@ -177,7 +180,7 @@ public static class PhotonNetwork
     /// <summary>Joins the room the other side made and waits in, else fails.</summary>
     public static bool JoinRandomRoom()
     {
-        if (room != null && !inRoom && room.IsOpen && room.PlayerCount < room.MaxPlayers)
+        if (room != null && !inRoom && room.TakesMore)
         {
             room.Enter(player);
             Callback("OnJoinedRoom");
@@ -225,7 +228,7 @@ public static class PhotonRemote
     {
         if (PhotonNetwork.room == null)
             PhotonNetwork.room = new Room { MaxPlayers = 2 };
-        if (PhotonNetwork.room.PlayerCount >= PhotonNetwork.room.MaxPlayers || !PhotonNetwork.room.IsOpen)
+        if (!PhotonNetwork.room.TakesMore)
             return false;
         Player = new PhotonPlayer { NickName = nickName };
         PhotonNetwork.room.Enter(Player);
