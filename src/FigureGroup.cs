@@ -315,9 +315,8 @@ public class FigureGroup : MonoBehaviour
         {
             ClearFigure();
             // заблокировать рандомную клетку
-            bool _rndSpawnStopNode = false;
             // Fifty-fifty chance, as Random.Range with ints excludes the upper bound of 2.
-            _rndSpawnStopNode = Random.Range(0, 2) > 0 ? true : false;
+            bool _rndSpawnStopNode = Random.Range(0, 2) > 0;
             if (Core.GetModeGame == Enums.ModeGame.TELEPORT && _rndSpawnStopNode)
             {
                 Generator.GetInstance().HideElementInHiderMode();

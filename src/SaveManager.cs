@@ -302,7 +302,7 @@ public class SaveManager : MonoBehaviour
         // values end with a trailing '^'.
         for (int i = 0; i < 10; i++) {
             for (int j = 0; j < 10; j++) {
-				tmp_map += string.Empty + (int)tmp_nodes[j,i].colorNode + "^";
+				tmp_map += (int)tmp_nodes[j,i].colorNode + "^";
             }
 		}
         PlayerPrefs.SetString("MapReserv" + GetNameFromMode(_mode), tmp_map);

@@ -77,7 +77,7 @@ public static class StaticUserData
 		set
 		{
 			//Если зарабатывается кристалл
-			if((int)(value - cristals) > 0)
+			if(value - cristals > 0)
 			{
 				// Only increases add to the running total. Spending lowers cristals but never
 				// cristalsTotal.

@@ -35,7 +35,7 @@ public class Themes_Panel : MonoBehaviour {
     /// flags than list entries would throw.
     /// </summary>
     public void Init() {
-        if ((SaveManager.GetInstance() == null))
+        if (SaveManager.GetInstance() == null)
         {
             return;
         }
