@@ -300,8 +300,8 @@ public class SaveManager : MonoBehaviour
 		Node[,] tmp_nodes = Generator.GetInstance().mapNodes;
         // A 10x10 grid read row by row (j is the first index), each colour followed by '^', so 100
         // values end with a trailing '^'.
-        for (int i = 0; i < 10; i++) {
-            for (int j = 0; j < 10; j++) {
+        for (int i = 0; i < FieldConst.maxMapSizeY; i++) {
+            for (int j = 0; j < FieldConst.maxMapSizeX; j++) {
 				tmp_map += (int)tmp_nodes[j,i].colorNode + "^";
             }
 		}
