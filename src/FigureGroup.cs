@@ -266,13 +266,13 @@ public class FigureGroup : MonoBehaviour
             int resCase = Generator.GetInstance().ChackLineOrRowComplete(stX, stY);
 
             if (resCase == 1)
-            { if (!IsFigurePosContainceX(listCompleteRows, new FigurePos(stX, stY))) listCompleteRows.Add(new FigurePos(stX, stY)); }
+            { if (!IsFigurePosContainceY(listCompleteRows, new FigurePos(stX, stY))) listCompleteRows.Add(new FigurePos(stX, stY)); }
             else if (resCase == 2)
-            { if (!IsFigurePosContainceY(listCompleteColumns, new FigurePos(stX, stY))) listCompleteColumns.Add(new FigurePos(stX, stY)); }
+            { if (!IsFigurePosContainceX(listCompleteColumns, new FigurePos(stX, stY))) listCompleteColumns.Add(new FigurePos(stX, stY)); }
             else if (resCase == 3)
             {
-                if (!IsFigurePosContainceX(listCompleteRows, new FigurePos(stX, stY))) listCompleteRows.Add(new FigurePos(stX, stY));
-                if (!IsFigurePosContainceY(listCompleteColumns, new FigurePos(stX, stY))) listCompleteColumns.Add(new FigurePos(stX, stY));
+                if (!IsFigurePosContainceY(listCompleteRows, new FigurePos(stX, stY))) listCompleteRows.Add(new FigurePos(stX, stY));
+                if (!IsFigurePosContainceX(listCompleteColumns, new FigurePos(stX, stY))) listCompleteColumns.Add(new FigurePos(stX, stY));
             }
         }
 
@@ -563,9 +563,9 @@ public class FigureGroup : MonoBehaviour
     }
 
     /// <summary>
-    /// Name is reversed: this matches on x, so one entry per column.
+    /// Matches on x, so one entry per column.
     /// </summary>
-    bool IsFigurePosContainceY(List<FigurePos> _list, FigurePos _el)
+    bool IsFigurePosContainceX(List<FigurePos> _list, FigurePos _el)
     {
         foreach (FigurePos el in _list)
         {
@@ -578,7 +578,7 @@ public class FigureGroup : MonoBehaviour
     /// <summary>
     /// Matches on y, so one entry per row.
     /// </summary>
-    bool IsFigurePosContainceX(List<FigurePos> _list, FigurePos _el)
+    bool IsFigurePosContainceY(List<FigurePos> _list, FigurePos _el)
     {
         foreach (FigurePos el in _list)
         {
