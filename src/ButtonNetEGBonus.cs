@@ -33,9 +33,9 @@ public class ButtonNetEGBonus : MonoBehaviour, IPointerUpHandler, IPointerDownHa
         {
             transform.DOScale(1.3f, 1f).SetEase(animCurve);
             // The next pulse comes 2.5 to 4.5s later: a random 1.5 to 3.5 plus animTime.
-            float R = Random.Range(1.5f, 3.5f);
-            R += animTime;
-            Invoke("Anim", R );
+            float delay = Random.Range(1.5f, 3.5f);
+            delay += animTime;
+            Invoke("Anim", delay);
         }
     }
 

@@ -48,7 +48,7 @@ public class ButtonSize : MonoBehaviour, IPointerUpHandler, IPointerDownHandler
 /// <summary>
 /// Orders objects by anchored x, left to right; each object needs a RectTransform.
 /// </summary>
-class SprtListCrystal : IComparer<GameObject> {
+class SortListCrystal : IComparer<GameObject> {
     public int Compare(GameObject o1, GameObject o2) {
         float x1 = o1.GetComponent<RectTransform>().anchoredPosition.x;
         float x2 = o2.GetComponent<RectTransform>().anchoredPosition.x;

@@ -322,8 +322,8 @@ public class SaveManager : MonoBehaviour
         PlayerPrefs.SetString("FigureReserv" + GetNameFromMode(_mode), tmp_save);
     }
 
-    public void SM_setReservScore(Enums.ModeGame _mode, int _rt) {
-        PlayerPrefs.SetInt("ScoreReserv" + GetNameFromMode(_mode), _rt);
+    public void SM_setReservScore(Enums.ModeGame _mode, int _score) {
+        PlayerPrefs.SetInt("ScoreReserv" + GetNameFromMode(_mode), _score);
     }
 
     public int SM_getReservScore(Enums.ModeGame _mode) {
